@@ -1,0 +1,101 @@
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Collections.Generic;
+
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+
+using System.Drawing;
+
+namespace alvaTro
+{
+    /// <summary>
+    /// This class inherits List of ChartLabel. It is used as collection of labels to be added on a chart.
+    /// </summary>
+    public class ChartLabelCollection : List<ChartLabel>, IStateManager
+    {
+        private bool _track_view_state;
+
+        #region IStateManager Members
+
+        /// <summary>
+        /// This method is From IStateManager used to load view state of ChartLabelCollection
+        /// </summary>
+        public void LoadViewState(object state)
+        {
+            if (state != null)
+            {
+                Triplet viewStates = (Triplet)state;
+                this.Clear();
+
+                string[] texts = (string[])((Triplet)viewStates.First).First;
+                string[] lefts = (string[])((Triplet)viewStates.First).Second;
+                string[] tops = (string[])((Triplet)viewStates.First).Third;
+                bool[] lMFRs = (bool[])((Triplet)viewStates.Second).First;
+                string[] widths = (string[])((Triplet)viewStates.Second).Second;
+                object[] aligns = (object[])((Triplet)viewStates.Second).Third;
+                object[] tcs = (object[])((Triplet)viewStates.Third).First;
+                int?[] tss = (int?[])((Triplet)viewStates.Third).Second;
+                bool[] tMFBs = (bool[])((Pair)((Triplet)viewStates.Third).Third).First;
+                bool[] rotates = (bool[])((Pair)((Triplet)viewStates.Third).Third).Second;
+
+                for (int i = 0; i < texts.Length; i++)
+                {
+                    this.Add(new ChartLabel(texts[i], Unit.Parse(lefts[i]), tMFBs[i], Unit.Parse(tops[i]), rotates[i], lMFRs[i], Unit.Parse(widths[i]), (LabelAlignments)aligns[i], (Color)tcs[i], tss[i]));
+                }
+            }
+        }
+
+        /// <summary>
+        /// This method is From IStateManager used to save view state of ChartLabelCollection
+        /// </summary>
+        public object SaveViewState()
+        {
+            int iCount = this.Count;
+
+            object[] texts = new string[iCount];
+            object[] lefts = new string[iCount];
+            bool[] lMFRs = new bool[iCount];
+            object[] tops = new string[iCount];
+            bool[] tMFBs = new bool[iCount];
+            bool[] rotates = new bool[iCount];
+            object[] widths = new string[iCount];
+            object[] aligns = new object[iCount];
+            object[] tcs = new object[iCount];
+            int?[] tss = new int?[iCount];
+
+            for (int i = 0; i < iCount; i++)
+            {
+                texts[i] = this[i].Text;
+                lefts[i] = this[i].Left.ToString();
+                lMFRs[i] = this[i].LeftMeasuredFromRight;
+                tops[i] = this[i].Top.ToString();
+                tMFBs[i] = this[i].TopMeasuredFromBottom;
+                rotates[i] = this[i].Rotate;
+                widths[i] = this[i].Width.ToString();
+                aligns[i] = this[i].Align;
+                tcs[i] = this[i].TextColor;
+                tss[i] = this[i].TextSize;
+            }
+
+            return new Triplet(new Triplet(texts, lefts, tops), new Triplet(rotates, widths, aligns), new Triplet(tcs, tss, new Pair(lMFRs, tMFBs)));
+        }
+
+        /// <summary>
+        /// This method is From IStateManager used to enable tracking view state of ChartLabelCollection
+        /// </summary>
+        public void TrackViewState()
+        {
+            this._track_view_state = true;
+        }
+
+        /// <summary>
+        /// This property is From IStateManager used to check if ChartLabelCollection is tracking view state
+        /// </summary>
+        public bool IsTrackingViewState
+        {
+            get { return this._track_view_state; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace alvaTro
+{
+    public class ColumnChartGuideCollection : List<ColumnChartGuide>
+    {
+        public ColumnChartGuideCollection()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace alvaTro
+{
+    /// <summary>
+    /// UnitPositions
+    /// </summary>
+    public enum UnitPositions
+    {
+        Left = 0, Right = 1
+    }
+}
