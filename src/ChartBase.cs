@@ -10,6 +10,7 @@ using System.Web.UI.Design;
 using System.Web.UI.WebControls;
 using System.Configuration;
 using System.IO;
+using System.Text;
 #endregion
 
 namespace alvaTro
@@ -313,7 +314,7 @@ namespace alvaTro
     /// </summary>
     public virtual String ChartDirectory
     {
-      get { return _chart_directory; }
+      get { return _chart_directory ?? "~/" + MovieName + "/"; }
       set { _chart_directory = value; }
     }
     #endregion
@@ -2029,6 +2030,119 @@ namespace alvaTro
       }
 
       return background_node;
+    }
+    #endregion
+
+    #region Chart output
+    /// <summary>
+    /// Name of the chart's movie (without .swf), which is also the name of its default ChartDirectory
+    /// </summary>
+    protected abstract string MovieName { get; }
+
+    /// <summary>
+    /// Appends the chart's own nodes to the settings node
+    /// </summary>
+    protected virtual void AppendSettingsXml(XmlDocument xDoc, XmlNode settingsNode)
+    {
+    }
+
+    /// <summary>
+    /// Returns the root node of the chart's data
+    /// </summary>
+    protected abstract XmlNode GetChartDataXml(XmlDocument xDoc);
+
+    private static void AppendIfHasChildNodes(XmlNode parentNode, XmlNode node)
+    {
+      if (node.HasChildNodes)
+        parentNode.AppendChild(node);
+    }
+
+    /// <summary>
+    /// Settings XML of the chart
+    /// </summary>
+    public virtual string GetSettingsXml()
+    {
+      XmlDocument xDoc = new XmlDocument();
+      ChartBase defaultValues = (ChartBase)Activator.CreateInstance(GetType());
+      XmlNode settings_node = xDoc.AppendChild(GetGlobalSettingsXml(xDoc, defaultValues));
+      AppendIfHasChildNodes(settings_node, GetBackgroundXml(xDoc, defaultValues));
+      AppendIfHasChildNodes(settings_node, GetLegendXml(xDoc, defaultValues));
+      if (!LabelsInData)
+        AppendIfHasChildNodes(settings_node, GetLabelsXml(xDoc));
+      AppendIfHasChildNodes(settings_node, GetContextMenuXml(xDoc, defaultValues));
+      AppendIfHasChildNodes(settings_node, GetErrorMessagesXml(xDoc, defaultValues));
+      AppendIfHasChildNodes(settings_node, GetStringsXml(xDoc, defaultValues));
+      AppendIfHasChildNodes(settings_node, GetExportAsImageXml(xDoc, defaultValues));
+      AppendSettingsXml(xDoc, settings_node);
+      return xDoc.OuterXml;
+    }
+
+    /// <summary>
+    /// Data XML of the chart
+    /// </summary>
+    public virtual string GetDataXml()
+    {
+      XmlDocument xDoc = new XmlDocument();
+      XmlNode data_node = xDoc.AppendChild(GetChartDataXml(xDoc));
+      if (LabelsInData)
+        AppendIfHasChildNodes(data_node, GetLabelsXml(xDoc));
+      return xDoc.OuterXml;
+    }
+
+    private static string ToHtmlSize(Unit size)
+    {
+      return size.Type == UnitType.Pixel ? size.Value.ToString() : size.ToString();
+    }
+
+    /// <summary>
+    /// Flash markup that loads the chart's movie with its settings and data
+    /// </summary>
+    public virtual string GetFlashMarkup()
+    {
+      StringBuilder flashvars = new StringBuilder("path=" + HttpUtility.UrlEncode(ResolveUrl(ChartDirectory)));
+      if (String.IsNullOrEmpty(ExternalSettingsFileUrl))
+        flashvars.Append("&chart_settings=" + HttpUtility.UrlEncode(GetSettingsXml()));
+      else
+      {
+        flashvars.Append("&settings_file=" + HttpUtility.UrlEncode(ResolveUrl(ExternalSettingsFileUrl)));
+        if (AppendSettingsToExternal)
+          flashvars.Append("&additional_chart_settings=" + HttpUtility.UrlEncode(GetSettingsXml()));
+      }
+      if (String.IsNullOrEmpty(ExternalDataFileUrl))
+        flashvars.Append("&chart_data=" + HttpUtility.UrlEncode(GetDataXml()));
+      else
+        flashvars.Append("&data_file=" + HttpUtility.UrlEncode(ResolveUrl(ExternalDataFileUrl)));
+      flashvars.Append("&preloader_color=" + HttpUtility.UrlEncode(ColorTranslator.ToHtml(Color.FromArgb(PreloaderForeColor.ToArgb()))));
+      flashvars.Append("&loading_data=" + HttpUtility.UrlEncode(LoadingDataMessageText));
+      flashvars.Append("&loading_settings=" + HttpUtility.UrlEncode(LoadingSettingsMessageText));
+
+      string movie = ResolveUrl(VirtualPathUtility.Combine(ChartDirectory, MovieName + ".swf"));
+      StringBuilder markup = new StringBuilder();
+      markup.AppendFormat("<object type=\"application/x-shockwave-flash\" data=\"{0}\"", movie);
+      if (!Width.IsEmpty)
+        markup.AppendFormat(" width=\"{0}\"", ToHtmlSize(Width));
+      if (!Height.IsEmpty)
+        markup.AppendFormat(" height=\"{0}\"", ToHtmlSize(Height));
+      markup.AppendFormat("><param name=\"movie\" value=\"{0}\" />", movie);
+      markup.AppendFormat("<param name=\"flashvars\" value=\"{0}\" />", HttpUtility.HtmlAttributeEncode(flashvars.ToString()));
+      markup.AppendFormat("<param name=\"bgcolor\" value=\"{0}\" />", ColorTranslator.ToHtml(Color.FromArgb(PreloaderBackgroundColor.ToArgb())));
+      if (BackgroundTransparent)
+        markup.Append("<param name=\"wmode\" value=\"transparent\" />");
+      markup.Append(UpgradeFlashPlayerMessage + "</object>");
+      return markup.ToString();
+    }
+
+    /// <summary>
+    /// Renders the chart's div and registers the script that puts the Flash markup into it
+    /// </summary>
+    protected override void Render(HtmlTextWriter writer)
+    {
+      writer.Write("<div id=\"{0}\">{1}</div>", ClientID, UpgradeFlashPlayerMessage);
+      string script = String.Format("document.getElementById('{0}').innerHTML = '{1}';", ClientID, HttpUtility.JavaScriptStringEncode(GetFlashMarkup()));
+      if (UseAjaxIfAvailable && ScriptManager.GetCurrent(Page) != null)
+        ScriptManager.RegisterStartupScript(this, GetType(), ClientID, script, true);
+      else
+        Page.ClientScript.RegisterStartupScript(GetType(), ClientID, script, true);
     }
     #endregion
 

@@ -257,6 +257,9 @@ namespace alvaTro {
 
         private bool _behind;
 	}
+
+	public class LineChartGuide : alvaTro.ChartGuideBase {
+	}
 	
 	public class ColumnChartDesigner : System.Web.UI.Design.WebControls.DataBoundControlDesigner {
 	    public override DesignerActionListCollection ActionLists
@@ -265,6 +268,30 @@ namespace alvaTro {
             {
                 DesignerActionListCollection actionLists = new DesignerActionListCollection();
                 actionLists.Add(new ColumnChartDesignerActionList(this));
+                return actionLists;
+            }
+        }
+    }
+	
+	public class LineChartDesigner : System.Web.UI.Design.WebControls.DataBoundControlDesigner {
+	    public override DesignerActionListCollection ActionLists
+        {
+            get
+            {
+                DesignerActionListCollection actionLists = new DesignerActionListCollection();
+                actionLists.Add(new LineChartDesignerActionList(this));
+                return actionLists;
+            }
+        }
+    }
+	
+	public class XyChartDesigner : System.Web.UI.Design.WebControls.DataBoundControlDesigner {
+	    public override DesignerActionListCollection ActionLists
+        {
+            get
+            {
+                DesignerActionListCollection actionLists = new DesignerActionListCollection();
+                actionLists.Add(new XyChartDesignerActionList(this));
                 return actionLists;
             }
         }

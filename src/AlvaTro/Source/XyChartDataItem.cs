@@ -114,11 +114,11 @@ namespace alvaTro
                     case XyChartValueDataTypes.Duration:
                         switch (durationInputFormat)
                         {
-                            case "ss": X.Value = ((TimeSpan)this.X).Seconds.ToString(); break;
-                            case "DD": X.Value = ((TimeSpan)this.X).Days.ToString(); break;
-                            case "hh": X.Value = ((TimeSpan)this.X).Hours.ToString(); break;
-                            case "mm": X.Value = ((TimeSpan)this.X).Minutes.ToString(); break;
-                            default: X.Value = ((TimeSpan)this.X).Seconds.ToString(); break;
+                            case "ss": X.Value = ((TimeSpan)this.X).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "DD": X.Value = ((TimeSpan)this.X).TotalDays.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "hh": X.Value = ((TimeSpan)this.X).TotalHours.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "mm": X.Value = ((TimeSpan)this.X).TotalMinutes.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            default: X.Value = ((TimeSpan)this.X).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
                         }
                         break;
                     default:
@@ -146,11 +146,11 @@ namespace alvaTro
                     case XyChartValueDataTypes.Duration:
                         switch(durationInputFormat)
                         {
-                            case "ss": Y.Value = ((TimeSpan)this.Y).Seconds.ToString(); break;
-                            case "DD": Y.Value = ((TimeSpan)this.Y).Days.ToString(); break;
-                            case "hh": Y.Value = ((TimeSpan)this.Y).Hours.ToString(); break;
-                            case "mm": Y.Value = ((TimeSpan)this.Y).Minutes.ToString(); break;
-                            default: Y.Value = ((TimeSpan)this.Y).Seconds.ToString(); break;
+                            case "ss": Y.Value = ((TimeSpan)this.Y).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "DD": Y.Value = ((TimeSpan)this.Y).TotalDays.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "hh": Y.Value = ((TimeSpan)this.Y).TotalHours.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "mm": Y.Value = ((TimeSpan)this.Y).TotalMinutes.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            default: Y.Value = ((TimeSpan)this.Y).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
                         }
                         break;
                     default:

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.Web.UI;
+using System.Xml;
+
+namespace alvaTro
+{
+    /// <summary>
+    /// Collection for RadarChartGraphs
+    /// </summary>
+    public class RadarChartGraphCollection : List<RadarChartGraph>, IStateManager
+    {
+
+        #region Private Fields
+        // You need to Track the viewstate changes
+        private bool _track_view_state;
+        #endregion
+
+
+        #region Public Methods
+
+        public virtual XmlNode GetDataXml(XmlDocument xmlDoc, bool graphSettingsInData)
+        {
+            XmlNode root = xmlDoc.CreateElement("graphs");
+
+            // drop all properties to everything in graphs
+            RadarChartGraph drop_settings = new RadarChartGraph();
+
+            for (int i = 0; i < Count; i++)
+            {
+                root.AppendChild(this[i].GetDataXml(xmlDoc, drop_settings, i.ToString(), graphSettingsInData));
+            }
+
+            return root;
+        }
+
+        /// <summary>
+        /// Create XMLNode object in "graphs" XML format
+        /// </summary>
+        /// <param name="xmlDoc">XMLDocument to append the data to. (Required)</param>
+        /// <returns>XMLNode in "graphs" XML format</returns>
+        public virtual XmlNode GetSettingsXml(XmlDocument xmlDoc)
+        {
+            XmlNode root = xmlDoc.CreateElement("graphs");
+
+            // drop all properties to everything in graphs
+            RadarChartGraph drop_settings = new RadarChartGraph();
+
+            for (int i = 0; i < Count; i++)
+            {
+                root.AppendChild(this[i].GetSettingsXml(xmlDoc, drop_settings, i.ToString()));
+            }
+
+            return root;
+        }
+        #endregion
+
+
+
+        #region IStateManager Interface implementation
+
+        /// <summary>
+        /// Loads custom viewstate saved in viewstate of owning control (passed from owning control)
+        /// </summary>
+        /// <param name="state">state is nothing more then a serialized collection objects</param>
+        public void LoadViewState(object state)
+        {
+            if (state != null)
+            {
+                object[] c = (object[])state;
+
+                Clear();
+
+                for (int i = 0; i < c.Length; i++)
+                {
+                    RadarChartGraph xg = new RadarChartGraph();
+                    xg.LoadFromViewState(c[i]);
+                    Add(xg);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Needed to save this colection as a part of viewstate 
+        /// and preserve changes (add,delete/update from code)
+        /// </summary>
+        /// <returns>trasers this collection data to serialized collection of object</returns>
+        public object SaveViewState()
+        {
+            int count = this.Count;
+            object[] c = new object[count];
+
+            for (int i = 0; i < count; i++)
+            {
+                c[i] = this[i].GetViewState();
+            }
+
+            return c;
+        }
+
+        /// <summary>
+        /// Needed by IStateManager interface defines that viewstate change need to be tracked 
+        /// </summary>
+        public void TrackViewState()
+        {
+            _track_view_state = true;
+        }
+
+        /// <summary>
+        /// Needed by IStateManager interface defines whether viewstate change is tracked 
+        /// </summary>
+        public bool IsTrackingViewState
+        {
+            get { return _track_view_state; }
+        }
+
+        #endregion
+    }
+}
