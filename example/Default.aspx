@@ -1,9 +1,11 @@
 <%@ Page Language="C#" %>
 <%@ Register TagPrefix="alvaTro" Namespace="alvaTro" Assembly="alvaTro" %>
 <script runat="server">
-  // Dates can't be written in markup (X converts as a decimal there), so the page adds them in code.
+  // Dates can't be written in markup (X converts as a decimal there), so the page adds them in code, once: the chart keeps them through a postback.
   void Page_Load(object sender, EventArgs e)
   {
+    if (IsPostBack)
+      return;
     Xy.Graphs[1].Items.Add(new XyChartDataItem(new DateTime(2008, 1, 5), 12));
     Xy.Graphs[1].Items.Add(new XyChartDataItem(new DateTime(2008, 1, 9), 17));
   }

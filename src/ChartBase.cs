@@ -1048,16 +1048,22 @@ namespace alvaTro
     {
       if (savedState != null)
       {
-        Pair p = (Pair)savedState;
+        Triplet p = (Triplet)savedState;
         base.LoadViewState(p.First);
         Labels.LoadViewState(p.Second);
+        object[] collections = (object[])p.Third;
+        ContextMenuItems.LoadViewState(collections[0]);
+        LegendGradientColors.LoadViewState(collections[1]);
+        BackgroundGradientColors.LoadViewState(collections[2]);
+        ErrorMessagesBackgroundGradientColors.LoadViewState(collections[3]);
       }
     }
 
     protected override Object SaveViewState()
     {
       Object defaultState = base.SaveViewState();
-      return new Pair(defaultState, Labels.SaveViewState());
+      return new Triplet(defaultState, Labels.SaveViewState(), new object[] { ContextMenuItems.SaveViewState(),
+        LegendGradientColors.SaveViewState(), BackgroundGradientColors.SaveViewState(), ErrorMessagesBackgroundGradientColors.SaveViewState() });
     }
     #endregion
 

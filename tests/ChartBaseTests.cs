@@ -47,5 +47,18 @@ namespace alvaTro.Tests
             Assert.EndsWith("<background><color>#FF0000</color></background><legend><border_alpha>20</border_alpha><margins>5</margins></legend><labels>" + Watermark + "</labels>"
                 + "<graphs><graph gid=\"0\"><title>A</title></graph></graphs></settings>", xy.GetSettingsXml());
         }
+
+        [Fact]
+        public void ViewStateKeepsLabelsContextMenuAndGradientColors()
+        {
+            PieChart pie = new PieChart();
+            pie.Labels.Add(new ChartLabel("Total", 5, true, 5, false, false, 80, LabelAlignments.Left, System.Drawing.Color.Empty, null));
+            pie.ContextMenuItems.Add(new ContextMenuItem("Reload", "reload"));
+            pie.LegendGradientColors.Add(System.Drawing.Color.Red);
+            pie.BackgroundGradientColors.Add(System.Drawing.Color.Blue);
+            pie.ErrorMessagesBackgroundGradientColors.Add(System.Drawing.Color.Lime);
+
+            Assert.Equal(pie.GetSettingsXml(), State.RoundTrip(pie).GetSettingsXml());
+        }
     }
 }

@@ -32,15 +32,37 @@ namespace alvaTro.Tests
         }
 
         [Fact]
+        public void GraphBindsStartAndBulletSizeOfAnyNumberTypeAndSkipsMissingValues()
+        {
+            ColumnChartGraph graph = new ColumnChartGraph
+            {
+                DataSource = new object[]
+                {
+                    new { id = "jan", v = 5, start = (object)2, size = (object)7L, bullet = "Round" },
+                    new { id = "feb", v = 6, start = (object)System.DBNull.Value, size = (object)System.DBNull.Value, bullet = "" }
+                },
+                DataSeriesItemIDField = "id", DataValueField = "v", DataStartValueField = "start", DataBulletSizeField = "size", DataBulletField = "bullet"
+            };
+            graph.DataBind();
+            ColumnChart chart = new ColumnChart();
+            chart.Graphs.Add(graph);
+
+            Assert.Equal("<chart><series /><graphs><graph gid=\"0\"><value xid=\"jan\" start=\"2\" bullet=\"round\" bullet_size=\"7\">5</value>"
+                + "<value xid=\"feb\">6</value></graph></graphs></chart>", chart.GetDataXml());
+        }
+
+        [Fact]
         public void ViewStateKeepsSeriesAndGraphItems()
         {
             ColumnChart chart = new ColumnChart();
             chart.Series.Add(new ColumnChartSeriesDataItem("jan", "January", System.Drawing.Color.Red, 40));
-            chart.Graphs.Add(new ColumnChartGraph());
+            chart.Graphs.Add(new ColumnChartGraph { Title = "Sales", ForeColor = System.Drawing.Color.Red });
             chart.Graphs[0].Items.Add(new ColumnChartValuesDataItem("jan", 5.5m));
 
+            ColumnChart loaded = State.RoundTrip(chart);
             Assert.Equal("<chart><series><value xid=\"jan\" bg_color=\"#FF0000\" bg_alpha=\"40\">January</value></series>"
-                + "<graphs><graph gid=\"0\"><value xid=\"jan\">5.5</value></graph></graphs></chart>", State.RoundTrip(chart).GetDataXml());
+                + "<graphs><graph gid=\"0\"><value xid=\"jan\">5.5</value></graph></graphs></chart>", loaded.GetDataXml());
+            Assert.Contains("<title>Sales</title><color>#FF0000</color>", loaded.GetSettingsXml());
         }
     }
 }

@@ -10,6 +10,7 @@ namespace alvaTro.Tests
     /// <summary>
     /// The Flash markup and flashvars of a chart, in each of their branches.
     /// </summary>
+    [Collection("tests/site")]
     public class FlashvarsTests : IClassFixture<FlashvarsPage>
     {
         private readonly RenderedPage _page;

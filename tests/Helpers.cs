@@ -18,7 +18,7 @@ namespace alvaTro.Tests
     {
         public readonly string Html;
 
-        public RenderedPage(string site, string page)
+        public RenderedPage(string site, string page, bool postBack = false)
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "example")))
@@ -29,7 +29,7 @@ namespace alvaTro.Tests
                 foreach (string file in Directory.GetFiles(Path.Combine(root, "example", "bin")))
                     File.Copy(file, Path.Combine(root, site, "bin", Path.GetFileName(file)), true);
             }
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(root, site, "bin", "Host.exe") + "\" " + page);
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(root, site, "bin", "Host.exe") + "\" " + page + (postBack ? " postback" : ""));
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             using (Process host = Process.Start(start))

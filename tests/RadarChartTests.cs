@@ -18,11 +18,13 @@ namespace alvaTro.Tests
         {
             RadarChart chart = new RadarChart();
             chart.Axes.Add(new RadarChartAxisDataItem("speed", "Speed", 2, Color.Red, 50, Color.Blue, 20));
-            chart.Graphs.Add(new RadarChartGraph());
+            chart.Graphs.Add(new RadarChartGraph { Title = "Sales" });
             chart.Graphs[0].Items.Add(new RadarChartValuesDataItem("speed", 8m));
 
+            RadarChart loaded = State.RoundTrip(chart);
             Assert.Equal("<chart><axes><axis xid=\"speed\" width=\"2\" color=\"#FF0000\" alpha=\"50\" fill_color=\"#0000FF\" fill_alpha=\"20\">Speed</axis></axes>"
-                + "<graphs><graph gid=\"0\"><value xid=\"speed\">8</value></graph></graphs></chart>", State.RoundTrip(chart).GetDataXml());
+                + "<graphs><graph gid=\"0\"><value xid=\"speed\">8</value></graph></graphs></chart>", loaded.GetDataXml());
+            Assert.Contains("<title>Sales</title>", loaded.GetSettingsXml());
         }
     }
 }

@@ -35,13 +35,14 @@ namespace alvaTro.Tests
         public void ViewStateKeepsEveryPointProperty()
         {
             XyChart chart = new XyChart { XValueDataType = XyChartValueDataTypes.Date };
-            chart.Graphs.Add(new XyChartGraph());
+            chart.Graphs.Add(new XyChartGraph { Title = "Sales" });
             chart.Graphs[0].Items.Add(new XyChartDataItem(new DateTime(2008, 1, 5), 2.5m, 7m, XyChartBulletTypes.Custom, "star.swf", 12, Color.Red, 50, "a.aspx", "Note"));
 
             XyChart loaded = State.RoundTrip(chart);
             loaded.XValueDataType = XyChartValueDataTypes.Date;
             Assert.Equal("<chart><graphs><graph gid=\"0\"><point x=\"2008-01-05 00:00:00\" y=\"2.5\" value=\"7\" bullet=\"star.swf\" bullet_color=\"#FF0000\" bullet_size=\"12\" bullet_alpha=\"50\" url=\"a.aspx\"><![CDATA[Note]]></point></graph></graphs></chart>",
                 loaded.GetDataXml());
+            Assert.Contains("<title>Sales</title>", loaded.GetSettingsXml());
         }
     }
 }

@@ -155,7 +155,11 @@ namespace alvaTro
     {
       Controls.Clear();
       foreach (ColumnChartGraph graph in Graphs)
+      {
+        //the chart's own view state carries its graphs; loading them a second time here would undo the page's changes
+        graph.EnableViewState = false;
         Controls.Add(graph);
+      }
     }
 
     protected override void PerformDataBinding(IEnumerable data)

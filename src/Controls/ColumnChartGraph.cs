@@ -714,6 +714,10 @@ namespace alvaTro
 		/// <returns>Object containing control settings.</returns>
 		public object GetViewState()
 		{
+			//the chart's view state carries its graphs, set up before they track, so all of their settings are saved, fore color included
+			TrackViewState();
+			ForeColor = ForeColor;
+			ViewState.SetDirty(true);
 			//base state
 			object V1 = base.SaveViewState();
 			//items state
@@ -801,11 +805,11 @@ namespace alvaTro
 						
 							if (p is string)
 							{
-								item.StartValue = decimal.Parse(p.ToString());
+								if (p.ToString().Length > 0) { item.StartValue = decimal.Parse(p.ToString()); }
 							}
-							else
+							else if (p != null && !(p is DBNull))
 							{
-								item.StartValue = (decimal)p;
+								item.StartValue = Convert.ToDecimal(p);
 							}
 						}
 						catch (HttpException) { }
@@ -824,7 +828,8 @@ namespace alvaTro
 					{
 						try
 						{
-							item.Bullet = (ColumnChartBulletTypes)Enum.Parse(typeof(ColumnChartBulletTypes), DataBinder.GetPropertyValue(row, DataBulletField, null));
+							string bullet = DataBinder.GetPropertyValue(row, DataBulletField, null);
+							if (bullet.Length > 0) { item.Bullet = (ColumnChartBulletTypes)Enum.Parse(typeof(ColumnChartBulletTypes), bullet); }
 						}
 						catch (HttpException) { }
 					}
@@ -855,11 +860,11 @@ namespace alvaTro
 
 							if (p is string)
 							{
-								item.BulletSize = int.Parse(p.ToString());
+								if (p.ToString().Length > 0) { item.BulletSize = int.Parse(p.ToString()); }
 							}
-							else
+							else if (p != null && !(p is DBNull))
 							{
-								item.BulletSize = (int?)p;
+								item.BulletSize = Convert.ToInt32(p);
 							}
 						}
 						catch (HttpException) { }

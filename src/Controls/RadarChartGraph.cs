@@ -268,6 +268,10 @@ namespace alvaTro
 		/// <returns>Object containing control settings.</returns>
 		public object GetViewState()
 		{
+			//the chart's view state carries its graphs, set up before they track, so all of their settings are saved, fore color included
+			TrackViewState();
+			ForeColor = ForeColor;
+			ViewState.SetDirty(true);
 			return new Pair(base.SaveViewState(), Items.SaveViewState());
 		}
 

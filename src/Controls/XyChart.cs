@@ -124,7 +124,11 @@ namespace alvaTro
     {
       Controls.Clear();
       foreach (XyChartGraph graph in Graphs)
+      {
+        //the chart's own view state carries its graphs; loading them a second time here would undo the page's changes
+        graph.EnableViewState = false;
         Controls.Add(graph);
+      }
     }
     #endregion
 
