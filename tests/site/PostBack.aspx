@@ -1,16 +1,10 @@
 <%@ Page Language="C#" %>
 <%@ Register TagPrefix="alvaTro" Namespace="alvaTro" Assembly="alvaTro" %>
 <script runat="server">
-  // The first load sets the chart up in code; the postback changes it.
+  // The postback changes a graph that markup set up.
   void Page_Load(object sender, EventArgs e)
   {
-    if (!IsPostBack)
-    {
-      Line.ContextMenuItems.Add(new ContextMenuItem("Reload", "reload"));
-      Line.LegendGradientColors.Add(System.Drawing.Color.Red);
-      Line.Labels.Add(new ChartLabel("Total", 5, true, 7, false, true, 80, LabelAlignments.Left, System.Drawing.Color.Empty, null));
-    }
-    else
+    if (IsPostBack)
     {
       Line.Graphs[0].Title = "Changed";
       Line.Graphs[0].Items.Add(new LineChartValuesDataItem("feb", 6m));
