@@ -1,17 +1,10 @@
-namespace alvaTro {
-    using System;
-    using System.Xml;
-    using System.Drawing;
-    using System.ComponentModel; 
-    using System.ComponentModel.Design;
-    using System.Web.UI;
-    using System.Web.UI.WebControls;
-    using System.Web.UI.WebControls.WebParts;
-    using System.Globalization;
-    using System.Web.UI.Design.WebControls;
-    using System.Windows.Forms;
-    using System.Windows.Forms.Design;
+using System.ComponentModel;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Xml;
 
+namespace alvaTro
+{
     public class ChartGuideBase {
         [Description("opacity of guide line")]
         public byte Alpha {
@@ -233,131 +226,4 @@ namespace alvaTro {
 		private bool? _titleInside = null;
 		private int? _titleRotate = null;
 	}
-	
-	public class ColumnChartGuide : alvaTro.ChartGuideBase {
-        [Description("whether your guides should appear in front of columns or behind them")]
-        public bool Behind {
-            get { return _behind; }
-            set { _behind = value; }
-        }
-
-        public override XmlNode GetXml(XmlDocument xDoc, ChartGuideBase defaultBaseValues) {
-			ColumnChartGuide defaultValues = (ColumnChartGuide) defaultBaseValues;
-			
-            XmlNode node = base.GetXml(xDoc, defaultBaseValues);
-            
-			if (Behind != defaultValues.Behind) {
-				XmlNode behindNode = xDoc.CreateElement("behind");
-				behindNode.InnerText = Behind.ToString().ToLower();
-				node.AppendChild(behindNode);
-			}
-			
-            return node;
-        }
-
-        private bool _behind;
-	}
-
-	public class LineChartGuide : alvaTro.ChartGuideBase {
-	}
-	
-	public class ColumnChartDesigner : System.Web.UI.Design.WebControls.DataBoundControlDesigner {
-	    public override DesignerActionListCollection ActionLists
-        {
-            get
-            {
-                DesignerActionListCollection actionLists = new DesignerActionListCollection();
-                actionLists.Add(new ColumnChartDesignerActionList(this));
-                return actionLists;
-            }
-        }
-    }
-	
-	public class LineChartDesigner : System.Web.UI.Design.WebControls.DataBoundControlDesigner {
-	    public override DesignerActionListCollection ActionLists
-        {
-            get
-            {
-                DesignerActionListCollection actionLists = new DesignerActionListCollection();
-                actionLists.Add(new LineChartDesignerActionList(this));
-                return actionLists;
-            }
-        }
-    }
-	
-	public class XyChartDesigner : System.Web.UI.Design.WebControls.DataBoundControlDesigner {
-	    public override DesignerActionListCollection ActionLists
-        {
-            get
-            {
-                DesignerActionListCollection actionLists = new DesignerActionListCollection();
-                actionLists.Add(new XyChartDesignerActionList(this));
-                return actionLists;
-            }
-        }
-    }
-	
-    public class RadarChartFill {
-        [System.ComponentModel.Description("fill opacity")]
-        public byte Alpha {
-            get { return _alpha; }
-            set { _alpha = value; }
-        }
-
-        [System.ComponentModel.Description("fill color")]
-        public System.Drawing.Color Color {
-            get { return _color; }
-            set { _color = value; }
-        }
-
-        [System.ComponentModel.Description("value at which fill should end")]
-        public decimal EndValue {
-            get { return _endValue; }
-            set { _endValue = value; }
-        }
-
-        [System.ComponentModel.Description("value at which fill should start")]
-        public decimal StartValue {
-            get { return _startValue; }
-            set { _startValue = value; }
-        }
-
-        public virtual XmlNode GetXml(XmlDocument xDoc, RadarChartFill defaultValues) {
-            XmlNode node = xDoc.CreateElement("fill");
-            
-            if (StartValue != defaultValues.StartValue) {
-                XmlNode start_valueNode = xDoc.CreateElement("start_value");
-                start_valueNode.InnerText = StartValue.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat);
-                node.AppendChild(start_valueNode);
-            }
-
-            if (EndValue != defaultValues.EndValue) {
-                XmlNode end_valueNode = xDoc.CreateElement("end_value");
-                end_valueNode.InnerText = EndValue.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat);
-                node.AppendChild(end_valueNode);
-            }
-
-            if (Color != defaultValues.Color)
-            {
-                XmlNode colorNode = xDoc.CreateElement("color");
-                colorNode.InnerText = System.Drawing.ColorTranslator.ToHtml(System.Drawing.Color.FromArgb(Color.ToArgb()));
-                node.AppendChild(colorNode);
-            }
-
-            if (Alpha != defaultValues.Alpha)
-            {
-                XmlNode alphaNode = xDoc.CreateElement("alpha");
-                alphaNode.InnerText = Alpha.ToString();
-                node.AppendChild(alphaNode);
-            }
-
-            return node;
-        }
-
-        private byte _alpha = 100;
-		private System.Drawing.Color _color = System.Drawing.Color.Empty;
-        private decimal _endValue;
-        private decimal _startValue;
-	}
-	
 }

@@ -1,0 +1,5 @@
+namespace alvaTro
+{
+	public class LineChartGuide : alvaTro.ChartGuideBase {
+	}
+}
