@@ -1048,10 +1048,10 @@ namespace alvaTro
     {
       if (savedState != null)
       {
-        Triplet p = (Triplet)savedState;
-        base.LoadViewState(p.First);
-        Labels.LoadViewState(p.Second);
-        object[] collections = (object[])p.Third;
+        Triplet t = (Triplet)savedState;
+        base.LoadViewState(t.First);
+        Labels.LoadViewState(t.Second);
+        object[] collections = (object[])t.Third;
         ContextMenuItems.LoadViewState(collections[0]);
         LegendGradientColors.LoadViewState(collections[1]);
         BackgroundGradientColors.LoadViewState(collections[2]);

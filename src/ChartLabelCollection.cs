@@ -31,17 +31,17 @@ namespace alvaTro
                 string[] texts = (string[])((Triplet)viewStates.First).First;
                 string[] lefts = (string[])((Triplet)viewStates.First).Second;
                 string[] tops = (string[])((Triplet)viewStates.First).Third;
-                bool[] lMFRs = (bool[])((Triplet)viewStates.Second).First;
+                bool[] rotates = (bool[])((Triplet)viewStates.Second).First;
                 string[] widths = (string[])((Triplet)viewStates.Second).Second;
                 object[] aligns = (object[])((Triplet)viewStates.Second).Third;
-                object[] tcs = (object[])((Triplet)viewStates.Third).First;
-                int?[] tss = (int?[])((Triplet)viewStates.Third).Second;
-                bool[] tMFBs = (bool[])((Pair)((Triplet)viewStates.Third).Third).First;
-                bool[] rotates = (bool[])((Pair)((Triplet)viewStates.Third).Third).Second;
+                object[] textColors = (object[])((Triplet)viewStates.Third).First;
+                int?[] textSizes = (int?[])((Triplet)viewStates.Third).Second;
+                bool[] leftsMeasuredFromRight = (bool[])((Pair)((Triplet)viewStates.Third).Third).First;
+                bool[] topsMeasuredFromBottom = (bool[])((Pair)((Triplet)viewStates.Third).Third).Second;
 
                 for (int i = 0; i < texts.Length; i++)
                 {
-                    this.Add(new ChartLabel(texts[i], Unit.Parse(lefts[i]), tMFBs[i], Unit.Parse(tops[i]), rotates[i], lMFRs[i], Unit.Parse(widths[i]), (LabelAlignments)aligns[i], (Color)tcs[i], tss[i]));
+                    this.Add(new ChartLabel(texts[i], Unit.Parse(lefts[i]), leftsMeasuredFromRight[i], Unit.Parse(tops[i]), topsMeasuredFromBottom[i], rotates[i], Unit.Parse(widths[i]), (LabelAlignments)aligns[i], (Color)textColors[i], textSizes[i]));
                 }
             }
         }
@@ -55,30 +55,30 @@ namespace alvaTro
 
             object[] texts = new string[iCount];
             object[] lefts = new string[iCount];
-            bool[] lMFRs = new bool[iCount];
+            bool[] leftsMeasuredFromRight = new bool[iCount];
             object[] tops = new string[iCount];
-            bool[] tMFBs = new bool[iCount];
+            bool[] topsMeasuredFromBottom = new bool[iCount];
             bool[] rotates = new bool[iCount];
             object[] widths = new string[iCount];
             object[] aligns = new object[iCount];
-            object[] tcs = new object[iCount];
-            int?[] tss = new int?[iCount];
+            object[] textColors = new object[iCount];
+            int?[] textSizes = new int?[iCount];
 
             for (int i = 0; i < iCount; i++)
             {
                 texts[i] = this[i].Text;
                 lefts[i] = this[i].Left.ToString();
-                lMFRs[i] = this[i].LeftMeasuredFromRight;
+                leftsMeasuredFromRight[i] = this[i].LeftMeasuredFromRight;
                 tops[i] = this[i].Top.ToString();
-                tMFBs[i] = this[i].TopMeasuredFromBottom;
+                topsMeasuredFromBottom[i] = this[i].TopMeasuredFromBottom;
                 rotates[i] = this[i].Rotate;
                 widths[i] = this[i].Width.ToString();
                 aligns[i] = this[i].Align;
-                tcs[i] = this[i].TextColor;
-                tss[i] = this[i].TextSize;
+                textColors[i] = this[i].TextColor;
+                textSizes[i] = this[i].TextSize;
             }
 
-            return new Triplet(new Triplet(texts, lefts, tops), new Triplet(rotates, widths, aligns), new Triplet(tcs, tss, new Pair(lMFRs, tMFBs)));
+            return new Triplet(new Triplet(texts, lefts, tops), new Triplet(rotates, widths, aligns), new Triplet(textColors, textSizes, new Pair(leftsMeasuredFromRight, topsMeasuredFromBottom)));
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// Get_Xml
+        /// GetXml
         /// </summary>
         /// <param name="xmlDoc"></param>
         /// <param name="graphID"></param>
@@ -71,31 +71,29 @@ namespace alvaTro
                 Triplet combo = (Triplet)state;
                 this.Clear();
 
-                string[] tmpSerieItemID = (string[])((Pair)combo.First).First;
-                object[] tmpValue = (object[])((Pair)combo.First).Second;
+                string[] seriesItemIDs = (string[])((Pair)combo.First).First;
+                object[] values = (object[])((Pair)combo.First).Second;
 
-                Triplet lineChartValues = (Triplet)combo.Second;
-                string[] tmpUrl = (string[])lineChartValues.First;
-                string[] tmpBulletType = (string[])lineChartValues.Second;
+                string[] urls = (string[])((Triplet)combo.Second).First;
+                string[] bullets = (string[])((Triplet)combo.Second).Second;
+                string[] descriptions = (string[])((Triplet)combo.Second).Third;
 
-                string[] tmpDescr = (string[])lineChartValues.Third;
+                Nullable<int>[] bulletColors = (Nullable<int>[])((Triplet)combo.Third).First;
+                Nullable<int>[] bulletSizes = (Nullable<int>[])((Triplet)combo.Third).Second;
+                string[] bulletUrls = (string[])((Triplet)combo.Third).Third;
 
-                Nullable<int>[] tmpBulletColor = (Nullable<int>[])((Triplet)combo.Third).First;
-                Nullable<int>[] tmpBulletSize = (Nullable<int>[])((Triplet)combo.Third).Second;
-                string[] tmpBulletUrl = (string[])((Triplet)combo.Third).Third;
-
-                for (int i = 0; i < tmpSerieItemID.Length; i++)
+                for (int i = 0; i < seriesItemIDs.Length; i++)
                 {
                     this.Add(
                         new LineChartValuesDataItem(
-                            tmpSerieItemID[i],
-                            tmpValue[i],
-                            tmpUrl[i],
-                            (LineChartBulletTypes)Enum.Parse(typeof(LineChartBulletTypes), tmpBulletType[i]),
-                            tmpDescr[i],
-                            tmpBulletColor[i] == null ? Color.Empty : Color.FromArgb((int)tmpBulletColor[i]),
-                            (Nullable<int>)tmpBulletSize[i],
-                            (string)tmpBulletUrl[i])
+                            seriesItemIDs[i],
+                            values[i],
+                            urls[i],
+                            (LineChartBulletTypes)Enum.Parse(typeof(LineChartBulletTypes), bullets[i]),
+                            descriptions[i],
+                            bulletColors[i] == null ? Color.Empty : Color.FromArgb((int)bulletColors[i]),
+                            (Nullable<int>)bulletSizes[i],
+                            (string)bulletUrls[i])
                     );
                 }
             }
@@ -106,47 +104,47 @@ namespace alvaTro
         {
 
             int itemCount = this.Count;
-            object[] tmpSerieItemID = new string[itemCount];
-            object[] tmpValue = new object[itemCount];
+            object[] seriesItemIDs = new string[itemCount];
+            object[] values = new object[itemCount];
 
-            object[] tmpUrl = new string[itemCount];
-            object[] tmpBulletType = new string[itemCount];
-            object[] tmpDescr = new string[itemCount];
+            object[] urls = new string[itemCount];
+            object[] bullets = new string[itemCount];
+            object[] descriptions = new string[itemCount];
 
-            Nullable<int>[] tmpBulletColor = new Nullable<int>[itemCount];
-            Nullable<int>[] tmpBulletSize = new Nullable<int>[itemCount];
-            object[] tmpBulletUrl = new string[itemCount];
+            Nullable<int>[] bulletColors = new Nullable<int>[itemCount];
+            Nullable<int>[] bulletSizes = new Nullable<int>[itemCount];
+            object[] bulletUrls = new string[itemCount];
 
             for (int i = 0; i < itemCount; i++)
             {
-                tmpSerieItemID[i] = this[i].SeriesItemID;
-                tmpValue[i] = this[i].Value;
+                seriesItemIDs[i] = this[i].SeriesItemID;
+                values[i] = this[i].Value;
 
-                tmpUrl[i] = this[i].Url;
-                tmpBulletType[i] = this[i].Bullet.ToString();
-                tmpDescr[i] = this[i].Description;
+                urls[i] = this[i].Url;
+                bullets[i] = this[i].Bullet.ToString();
+                descriptions[i] = this[i].Description;
 
                 if (this[i].BulletColor == Color.Empty)
                 {
-                    tmpBulletColor[i] = null;
+                    bulletColors[i] = null;
                 }
                 else
                 {
-                    tmpBulletColor[i] = this[i].BulletColor.ToArgb();
+                    bulletColors[i] = this[i].BulletColor.ToArgb();
                 }
-                tmpBulletSize[i] = this[i].BulletSize;
-                tmpBulletUrl[i] = this[i].BulletUrl;
+                bulletSizes[i] = this[i].BulletSize;
+                bulletUrls[i] = this[i].BulletUrl;
             }
 
             return new Triplet(
                                 new Pair(
-                                    tmpSerieItemID, tmpValue
+                                    seriesItemIDs, values
                                 ),
                                 new Triplet(
-                                    tmpUrl, tmpBulletType, tmpDescr
+                                    urls, bullets, descriptions
                                 ),
                                 new Triplet(
-                                    tmpBulletColor, tmpBulletSize, tmpBulletUrl
+                                    bulletColors, bulletSizes, bulletUrls
                                 )
                             );
         }

@@ -10,13 +10,13 @@ using System.Xml;
 namespace alvaTro
 {
     /// <summary>
-    /// This class inherits List<PieChartDataItem> and IStateManager. It is used as a collection of PieItem object used on fenreTor.
+    /// This class inherits List<PieChartDataItem> and IStateManager. It is used as the collection of slices of a pie chart.
     /// </summary>
     public class PieChartDataItemCollection : List<PieChartDataItem>, IStateManager
     {
 
         /// <summary>
-        /// This method returns XML string of PieItem collection
+        /// This method returns XML string of PieChartDataItem collection
         /// </summary>
         public XmlNode GetItemsXml()
         {
@@ -26,7 +26,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This method returns XML node of PieItem collection
+        /// This method returns XML node of PieChartDataItem collection
         /// </summary>
         public XmlNode GetItemsXml(XmlDocument xmlDoc)
         {
@@ -45,7 +45,7 @@ namespace alvaTro
         private bool _track_view_state;
 
         /// <summary>
-        /// This method is From IStateManager used to load view state of PieItemCollection
+        /// This method is From IStateManager used to load view state of PieChartDataItemCollection
         /// </summary>
         public void LoadViewState(object state)
         {
@@ -69,7 +69,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This method is From IStateManager used to save view state of PieItemCollection
+        /// This method is From IStateManager used to save view state of PieChartDataItemCollection
         /// </summary>
         public object SaveViewState()
         {
@@ -96,7 +96,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This method is From IStateManager used to enable tracking view state of PieItemCollection
+        /// This method is From IStateManager used to enable tracking view state of PieChartDataItemCollection
         /// </summary>
         public void TrackViewState()
         {
@@ -104,7 +104,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This property is From IStateManager used to check if PieItemCollection is tracking view state
+        /// This property is From IStateManager used to check if PieChartDataItemCollection is tracking view state
         /// </summary>
         public bool IsTrackingViewState
         {

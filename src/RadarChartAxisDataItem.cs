@@ -52,18 +52,18 @@ namespace alvaTro
 
         public XmlNode GetXml(XmlDocument xmlDoc)
         {
-            XmlElement value = xmlDoc.CreateElement("axis");
+            XmlElement axis = xmlDoc.CreateElement("axis");
 
             XmlAttribute xid = xmlDoc.CreateAttribute("xid");
             xid.Value = AxisItemID;
-            value.Attributes.Append(xid);
+            axis.Attributes.Append(xid);
 
             XmlAttribute width;
             if (Width != null)
             {
                 width = xmlDoc.CreateAttribute("width");
                 width.Value = Width.ToString();
-                value.Attributes.Append(width);
+                axis.Attributes.Append(width);
             }
 
             XmlAttribute color;
@@ -71,7 +71,7 @@ namespace alvaTro
             {
                 color = xmlDoc.CreateAttribute("color");
                 color.Value = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(Color.ToArgb()));
-                value.Attributes.Append(color);
+                axis.Attributes.Append(color);
             }
 
             XmlAttribute alpha;
@@ -79,7 +79,7 @@ namespace alvaTro
             {
                 alpha = xmlDoc.CreateAttribute("alpha");
                 alpha.Value = Alpha.ToString();
-                value.Attributes.Append(alpha);
+                axis.Attributes.Append(alpha);
             }
 
             XmlAttribute fill_color;
@@ -87,7 +87,7 @@ namespace alvaTro
             {
                 fill_color = xmlDoc.CreateAttribute("fill_color");
                 fill_color.Value = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(FillColor.ToArgb()));
-                value.Attributes.Append(fill_color);
+                axis.Attributes.Append(fill_color);
             }
 
             XmlAttribute fill_alpha;
@@ -95,12 +95,12 @@ namespace alvaTro
             {
                 fill_alpha = xmlDoc.CreateAttribute("fill_alpha");
                 fill_alpha.Value = FillAlpha.ToString();
-                value.Attributes.Append(fill_alpha);
+                axis.Attributes.Append(fill_alpha);
             }
 
-            value.InnerText = Value;
+            axis.InnerText = Value;
 
-            return value;
+            return axis;
         }
 
 		#region public properties

@@ -13,14 +13,14 @@ namespace alvaTro
 {
     /// <summary>
     /// This class inherits List of RadarChartValuesDataItem and implements the IStateManager interface.
-    /// It isused as a collection of Values Sets (VolumeGraf/Lines).
+    /// It is used as the collection of values of a radar chart graph.
     /// </summary>
     public class RadarChartValuesDataItemCollection : List<RadarChartValuesDataItem>,IStateManager
     {
         private bool _track_view_state;
 
         /// <summary>
-        /// This is an add-on method to return XML string of VolumeGraph/Lines collection based on property values 
+        /// This is an add-on method to return XML string of RadarChartValuesDataItem collection based on property values 
         /// </summary>
         public XmlNode GetXml()
         {
@@ -28,7 +28,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This is an add-on method to return XML string of VolumeGraph/Lines collection based on property values 
+        /// This is an add-on method to return XML string of RadarChartValuesDataItem collection based on property values 
         /// </summary>
         public XmlNode GetXml(XmlDocument xmlDoc)
         {
@@ -36,7 +36,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This is an add-on method to return XML string of VolumeGraph/Lines collection based on property values 
+        /// This is an add-on method to return XML string of RadarChartValuesDataItem collection based on property values 
         /// </summary>
         public XmlNode GetXml(XmlDocument xmlDoc, string graphID)
         {
@@ -65,7 +65,7 @@ namespace alvaTro
         #region IStateManager Members
 
         /// <summary>
-        /// This method is From IStateManager used to load view state of VolumeGraphCollection
+        /// This method is From IStateManager used to load view state of RadarChartValuesDataItemCollection
         /// </summary>
         public void LoadViewState(object state)
         {
@@ -95,7 +95,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This method is From IStateManager used to save view state of VolumeGraphCollection
+        /// This method is From IStateManager used to save view state of RadarChartValuesDataItemCollection
         /// </summary>
         public object SaveViewState()
         {
@@ -133,7 +133,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This method is From IStateManager used to enable tracking view state of VolumeGraphCollection
+        /// This method is From IStateManager used to enable tracking view state of RadarChartValuesDataItemCollection
         /// </summary>
         public void TrackViewState()
         {
@@ -141,7 +141,7 @@ namespace alvaTro
         }
 
         /// <summary>
-        /// This property is From IStateManager used to check if VolumeGraphCollection is tracking view state
+        /// This property is From IStateManager used to check if RadarChartValuesDataItemCollection is tracking view state
         /// </summary>
         public bool IsTrackingViewState
         {

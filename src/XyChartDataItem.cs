@@ -96,69 +96,69 @@ namespace alvaTro
         {
             XmlElement newNode = xmlDoc.CreateElement("point");
 
-            XmlAttribute X = xmlDoc.CreateAttribute("x");
+            XmlAttribute x = xmlDoc.CreateAttribute("x");
             if (this.X is string)
             {
-                X.Value = (string)this.X;
+                x.Value = (string)this.X;
             }
             else
             {
                 switch (xType)
                 {
                     case XyChartValueDataTypes.Number:
-                        X.Value = (string)Convert.ChangeType(this.X, typeof(string), System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat);
+                        x.Value = (string)Convert.ChangeType(this.X, typeof(string), System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat);
                         break;
                     case XyChartValueDataTypes.Date:
-                        X.Value = ((DateTime)this.X).ToString("yyyy-MM-dd HH:mm:ss");
+                        x.Value = ((DateTime)this.X).ToString("yyyy-MM-dd HH:mm:ss");
                         break;
                     case XyChartValueDataTypes.Duration:
                         switch (durationInputFormat)
                         {
-                            case "ss": X.Value = ((TimeSpan)this.X).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
-                            case "DD": X.Value = ((TimeSpan)this.X).TotalDays.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
-                            case "hh": X.Value = ((TimeSpan)this.X).TotalHours.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
-                            case "mm": X.Value = ((TimeSpan)this.X).TotalMinutes.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
-                            default: X.Value = ((TimeSpan)this.X).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "ss": x.Value = ((TimeSpan)this.X).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "DD": x.Value = ((TimeSpan)this.X).TotalDays.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "hh": x.Value = ((TimeSpan)this.X).TotalHours.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "mm": x.Value = ((TimeSpan)this.X).TotalMinutes.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            default: x.Value = ((TimeSpan)this.X).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
                         }
                         break;
                     default:
-                        X.Value = this.X.ToString();
+                        x.Value = this.X.ToString();
                         break;
                 }
             }
-            newNode.Attributes.Append(X);
+            newNode.Attributes.Append(x);
 
-            XmlAttribute Y = xmlDoc.CreateAttribute("y");
+            XmlAttribute y = xmlDoc.CreateAttribute("y");
             if (this.Y is string)
             {
-                Y.Value = (string)this.Y;
+                y.Value = (string)this.Y;
             }
             else
             {
                 switch (yType)
                 {
                     case XyChartValueDataTypes.Number:
-                        Y.Value = (string)Convert.ChangeType(this.Y, typeof(string), System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat);
+                        y.Value = (string)Convert.ChangeType(this.Y, typeof(string), System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat);
                         break;
                     case XyChartValueDataTypes.Date:
-                        Y.Value = ((DateTime)this.Y).ToString("yyyy-MM-dd HH:mm:ss");
+                        y.Value = ((DateTime)this.Y).ToString("yyyy-MM-dd HH:mm:ss");
                         break;
                     case XyChartValueDataTypes.Duration:
                         switch(durationInputFormat)
                         {
-                            case "ss": Y.Value = ((TimeSpan)this.Y).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
-                            case "DD": Y.Value = ((TimeSpan)this.Y).TotalDays.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
-                            case "hh": Y.Value = ((TimeSpan)this.Y).TotalHours.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
-                            case "mm": Y.Value = ((TimeSpan)this.Y).TotalMinutes.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
-                            default: Y.Value = ((TimeSpan)this.Y).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "ss": y.Value = ((TimeSpan)this.Y).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "DD": y.Value = ((TimeSpan)this.Y).TotalDays.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "hh": y.Value = ((TimeSpan)this.Y).TotalHours.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            case "mm": y.Value = ((TimeSpan)this.Y).TotalMinutes.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
+                            default: y.Value = ((TimeSpan)this.Y).TotalSeconds.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat); break;
                         }
                         break;
                     default:
-                        Y.Value = this.Y.ToString();
+                        y.Value = this.Y.ToString();
                         break;
                 }
             }
-            newNode.Attributes.Append(Y);
+            newNode.Attributes.Append(y);
 
             if (Value != null)
             {
@@ -190,9 +190,9 @@ namespace alvaTro
 
             if ((Bullet == XyChartBulletTypes.Custom) && (!string.IsNullOrEmpty(BulletUrl)))
             {
-                XmlAttribute bm_url = xmlDoc.CreateAttribute("bullet");
-                bm_url.Value = BulletUrl;
-                newNode.Attributes.Append(bm_url);
+                XmlAttribute bullet = xmlDoc.CreateAttribute("bullet");
+                bullet.Value = BulletUrl;
+                newNode.Attributes.Append(bullet);
             }
 
             if (this.BulletColor != Color.Empty)

@@ -736,13 +736,13 @@ namespace alvaTro
 		{
             if (savedState != null)
             {
-                Triplet V_State = (Triplet)savedState;
+                Triplet state = (Triplet)savedState;
                 //base
-                base.LoadViewState(V_State.First);
+                base.LoadViewState(state.First);
                 //items
-                Items.LoadViewState(V_State.Second);
+                Items.LoadViewState(state.Second);
                 //gradient fill colors
-                GradientFillColors.LoadViewState(V_State.Third);
+                GradientFillColors.LoadViewState(state.Third);
             }
 		}
 		#endregion

@@ -22,12 +22,12 @@ namespace alvaTro
         {
             XmlNode root = xmlDoc.CreateElement("graphs");
 
-            // drop all properties to everything in graphs
-            ColumnChartGraph drop_settings = new ColumnChartGraph();
+            // a new graph holds the default settings
+            ColumnChartGraph defaultValues = new ColumnChartGraph();
 
             for (int i = 0; i < Count; i++)
             {
-                root.AppendChild(this[i].GetDataXml(xmlDoc, drop_settings, i.ToString(), graphSettingsInData));
+                root.AppendChild(this[i].GetDataXml(xmlDoc, defaultValues, i.ToString(), graphSettingsInData));
             }
 
             return root;
@@ -42,12 +42,12 @@ namespace alvaTro
         {
             XmlNode root = xmlDoc.CreateElement("graphs");
 
-            // drop all properties to everything in graphs
-            ColumnChartGraph drop_settings = new ColumnChartGraph();
+            // a new graph holds the default settings
+            ColumnChartGraph defaultValues = new ColumnChartGraph();
 
             for (int i = 0; i < Count; i++)
             {
-                root.AppendChild(this[i].GetSettingsXml(xmlDoc, drop_settings, i.ToString()));
+                root.AppendChild(this[i].GetSettingsXml(xmlDoc, defaultValues, i.ToString()));
             }
 
             return root;
@@ -66,15 +66,15 @@ namespace alvaTro
         {
             if (state != null)
             {
-                object[] c = (object[])state;
+                object[] graphStates = (object[])state;
 
                 Clear();
 
-                for (int i = 0; i < c.Length; i++)
+                for (int i = 0; i < graphStates.Length; i++)
                 {
-                    ColumnChartGraph xg = new ColumnChartGraph();
-                    xg.LoadFromViewState(c[i]);
-                    Add(xg);
+                    ColumnChartGraph graph = new ColumnChartGraph();
+                    graph.LoadFromViewState(graphStates[i]);
+                    Add(graph);
                 }
             }
         }
@@ -87,14 +87,14 @@ namespace alvaTro
         public object SaveViewState()
         {
             int count = this.Count;
-            object[] c = new object[count];
+            object[] graphStates = new object[count];
 
             for (int i = 0; i < count; i++)
             {
-                c[i] = this[i].GetViewState();
+                graphStates[i] = this[i].GetViewState();
             }
 
-            return c;
+            return graphStates;
         }
 
         /// <summary>

@@ -283,9 +283,9 @@ namespace alvaTro
 		{
 			if (savedState != null)
 			{
-				Pair V_State = (Pair)savedState;
-				base.LoadViewState(V_State.First);
-				Items.LoadViewState(V_State.Second);
+				Pair state = (Pair)savedState;
+				base.LoadViewState(state.First);
+				Items.LoadViewState(state.Second);
 			}
 		}
 		#endregion

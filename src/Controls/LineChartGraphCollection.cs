@@ -22,12 +22,12 @@ namespace alvaTro
         {
             XmlNode root = xmlDoc.CreateElement("graphs");
 
-            // drop all properties to everything in graphs
-            LineChartGraph drop_settings = new LineChartGraph();
+            // a new graph holds the default settings
+            LineChartGraph defaultValues = new LineChartGraph();
 
             for (int i = 0; i < Count; i++)
             {
-                root.AppendChild(this[i].GetDataXml(xmlDoc, drop_settings, i.ToString(), graphSettingsInData));
+                root.AppendChild(this[i].GetDataXml(xmlDoc, defaultValues, i.ToString(), graphSettingsInData));
             }
 
             return root;
@@ -42,12 +42,12 @@ namespace alvaTro
         {
             XmlNode root = xmlDoc.CreateElement("graphs");
 
-            // drop all properties to everything in graphs
-            LineChartGraph drop_settings = new LineChartGraph();
+            // a new graph holds the default settings
+            LineChartGraph defaultValues = new LineChartGraph();
 
             for (int i = 0; i < Count; i++)
             {
-                root.AppendChild(this[i].GetSettingsXml(xmlDoc, drop_settings, i.ToString()));
+                root.AppendChild(this[i].GetSettingsXml(xmlDoc, defaultValues, i.ToString()));
             }
 
             return root;
@@ -66,15 +66,15 @@ namespace alvaTro
         {
             if (state != null)
             {
-                object[] c = (object[])state;
+                object[] graphStates = (object[])state;
 
                 Clear();
 
-                for (int i = 0; i < c.Length; i++)
+                for (int i = 0; i < graphStates.Length; i++)
                 {
-                    LineChartGraph xg = new LineChartGraph();
-                    xg.LoadFromViewState(c[i]);
-                    Add(xg);
+                    LineChartGraph graph = new LineChartGraph();
+                    graph.LoadFromViewState(graphStates[i]);
+                    Add(graph);
                 }
             }
         }
@@ -87,14 +87,14 @@ namespace alvaTro
         public object SaveViewState()
         {
             int count = this.Count;
-            object[] c = new object[count];
+            object[] graphStates = new object[count];
 
             for (int i = 0; i < count; i++)
             {
-                c[i] = this[i].GetViewState();
+                graphStates[i] = this[i].GetViewState();
             }
 
-            return c;
+            return graphStates;
         }
 
         /// <summary>

@@ -23,13 +23,13 @@ namespace alvaTro
         {
             XmlNode root = xmlDoc.CreateElement("graphs");
 
-            // drop all properties to everything in graphs
-            XyChartGraph drop_settings = new XyChartGraph();
+            // a new graph holds the default settings
+            XyChartGraph defaultValues = new XyChartGraph();
 
             for (int i = 0; i < Count; i++)
             {
 
-                root.AppendChild(this[i].GetDataXml(xmlDoc, drop_settings, i.ToString(), graphSettingsInData, xType, yType, durationInputFormat));
+                root.AppendChild(this[i].GetDataXml(xmlDoc, defaultValues, i.ToString(), graphSettingsInData, xType, yType, durationInputFormat));
             }
 
             return root;
@@ -44,12 +44,12 @@ namespace alvaTro
         {
             XmlNode root = xmlDoc.CreateElement("graphs");
 
-            // drop all properties to everything in graphs
-            XyChartGraph drop_settings = new XyChartGraph();
+            // a new graph holds the default settings
+            XyChartGraph defaultValues = new XyChartGraph();
 
             for (int i = 0; i < Count; i++)
             {
-                root.AppendChild(this[i].GetSettingsXml(xmlDoc, drop_settings, i.ToString()));
+                root.AppendChild(this[i].GetSettingsXml(xmlDoc, defaultValues, i.ToString()));
             }
 
             return root;
@@ -68,15 +68,15 @@ namespace alvaTro
         {
             if (state != null)
             {
-                object[] c = (object[])state;
+                object[] graphStates = (object[])state;
 
                 Clear();
 
-                for (int i = 0; i < c.Length; i++)
+                for (int i = 0; i < graphStates.Length; i++)
                 {
-                    XyChartGraph xg = new XyChartGraph();
-                    xg.LoadFromViewState(c[i]);
-                    Add(xg);
+                    XyChartGraph graph = new XyChartGraph();
+                    graph.LoadFromViewState(graphStates[i]);
+                    Add(graph);
                 }
             }
         }
@@ -89,14 +89,14 @@ namespace alvaTro
         public object SaveViewState()
         {
             int count = this.Count;
-            object[] c = new object[count];
+            object[] graphStates = new object[count];
 
             for (int i = 0; i < count; i++)
             {
-                c[i] = this[i].GetViewState();
+                graphStates[i] = this[i].GetViewState();
             }
 
-            return c;
+            return graphStates;
         }
 
         /// <summary>

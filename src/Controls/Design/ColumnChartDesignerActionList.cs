@@ -61,7 +61,7 @@ namespace alvaTro
         #region Private Methods
         /// <summary>
         /// This method is used when user clicks on Add Items smart tag. It opens 
-        /// Items collection editor and allows him to add lable items
+        /// Graphs collection editor and allows him to add graphs
         /// </summary>
         public void AddGraphs()
         {
@@ -80,16 +80,16 @@ namespace alvaTro
             DesignerActionItemCollection collection = new DesignerActionItemCollection();
 
 
-            // Add a "mode" property item to the collection
+            // Add the data source property item to the collection
             DesignerActionPropertyItem dataSourceIDSmartTag = new DesignerActionPropertyItem("DataSourceID",
                                                                                               "Choose Series Data Source",
                                                                                               "Data",
                                                                                               "Select data source for series (X axis)");
             collection.Add(dataSourceIDSmartTag);
 
-            // Add a parameters  verb item to the collection
-            DesignerActionMethodItem dimensionProperties = new DesignerActionMethodItem(this, "AddGraphs", "Add Graphs", "Data", true);
-            collection.Add(dimensionProperties);
+            // Add the "Add Graphs" method item to the collection
+            DesignerActionMethodItem addGraphsItem = new DesignerActionMethodItem(this, "AddGraphs", "Add Graphs", "Data", true);
+            collection.Add(addGraphsItem);
 
 
             return collection;

@@ -47,15 +47,15 @@ namespace alvaTro
 		/// <returns></returns>
 		override public DesignerActionItemCollection GetSortedActionItems()
 		{
-			DesignerActionItemCollection dacoll = new DesignerActionItemCollection();
+			DesignerActionItemCollection actionItems = new DesignerActionItemCollection();
 
-			DesignerActionPropertyItem dapiDataSourceID = new DesignerActionPropertyItem("DataSourceID", "Choose Axes Data Source", "Data", "Select data source for axes");
-			dacoll.Add(dapiDataSourceID);
+			DesignerActionPropertyItem dataSourceIDItem = new DesignerActionPropertyItem("DataSourceID", "Choose Axes Data Source", "Data", "Select data source for axes");
+			actionItems.Add(dataSourceIDItem);
 
-			DesignerActionMethodItem dmiAddGraphs = new DesignerActionMethodItem(this, "AddGraphs", "Add Graphs", "Data", true);
-			dacoll.Add(dmiAddGraphs);
+			DesignerActionMethodItem addGraphsItem = new DesignerActionMethodItem(this, "AddGraphs", "Add Graphs", "Data", true);
+			actionItems.Add(addGraphsItem);
 
-			return dacoll;
+			return actionItems;
 		}
 
 		/// <summary>

@@ -34,7 +34,7 @@ namespace alvaTro
         #region Private Methods
         /// <summary>
         /// This method is used when user clicks on Add Items smart tag. It opens 
-        /// Items collection editor and allows him to add lable items
+        /// Graphs collection editor and allows him to add graphs
         /// </summary>
         public void AddGraphs()
         {
@@ -52,9 +52,9 @@ namespace alvaTro
             // Create a collection to hold the DesignerActionItem objects
             DesignerActionItemCollection collection = new DesignerActionItemCollection();
 
-            // Add a parameters  verb item to the collection
-            DesignerActionMethodItem graphs = new DesignerActionMethodItem(this, "AddGraphs", "Add Graphs", "Data", true);
-            collection.Add(graphs);
+            // Add the "Add Graphs" method item to the collection
+            DesignerActionMethodItem addGraphsItem = new DesignerActionMethodItem(this, "AddGraphs", "Add Graphs", "Data", true);
+            collection.Add(addGraphsItem);
 
             return collection;
         }
