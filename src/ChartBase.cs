@@ -66,7 +66,7 @@ namespace alvaTro
     {
       get
       {
-        return (String)ViewState["ExternalDataFileUrl"] ?? null;
+        return (String)ViewState["ExternalDataFileUrl"];
       }
       set
       {
@@ -86,7 +86,7 @@ namespace alvaTro
     {
       get
       {
-        return (string)ViewState["ExternalSettingsFileUrl"] ?? null;
+        return (string)ViewState["ExternalSettingsFileUrl"];
       }
       set
       {
@@ -298,7 +298,7 @@ namespace alvaTro
     {
       get
       {
-        return (Byte?)ViewState["DigitsAfterDecimal"] ?? null;
+        return (Byte?)ViewState["DigitsAfterDecimal"];
       }
       set
       {

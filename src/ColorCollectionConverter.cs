@@ -115,8 +115,7 @@ namespace alvaTro
 
                 string ccString = string.Join(",", cList);
 
-                Type t = typeof(ColorCollection);
-                ConstructorInfo ctor = t.GetConstructor(new Type[] { typeof(String) });
+                ConstructorInfo ctor = typeof(ColorCollection).GetConstructor(new Type[] { typeof(String) });
                 if (ctor != null)
                 {
                     return new InstanceDescriptor(ctor, new object[] { ccString }, false);

@@ -1,7 +1,3 @@
-using System.Web.UI;
-using System.Web;
-using System.Web.Configuration;
-
 namespace alvaTro
 {
     /// <summary>

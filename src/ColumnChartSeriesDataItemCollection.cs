@@ -101,7 +101,7 @@ namespace alvaTro
                 series_item_ids[i] = this[i].SeriesItemID;
                 values[i] = this[i].Value;
 
-                backgroundColors[i] = (this[i].BackgroundColor == Color.Empty) ? (int?)null : (int)this[i].BackgroundColor.ToArgb();
+                backgroundColors[i] = (this[i].BackgroundColor == Color.Empty) ? (int?)null : this[i].BackgroundColor.ToArgb();
                 backgroundAlphas[i] = this[i].BackgroundAlpha;
             }
 

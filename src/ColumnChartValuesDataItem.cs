@@ -113,7 +113,7 @@ namespace alvaTro
             if (Url != null && Url != string.Empty)
             {
                 XmlAttribute url = xmlDoc.CreateAttribute("url");
-                url.Value = Url.ToString();
+                url.Value = Url;
 
                 root.Attributes.Append(url);
             }
@@ -204,7 +204,9 @@ namespace alvaTro
         {
             get { return _bullet_color; }
             set { _bullet_color = value; }
-        }/// <summary>
+        }
+
+        /// <summary>
         /// Item bullet size 
         /// </summary>
         public int? BulletSize

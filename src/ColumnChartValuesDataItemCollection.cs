@@ -140,26 +140,24 @@ namespace alvaTro
                 seriesItemIds[i] = this[i].SeriesItemID;
                 values[i] = this[i].Value;
 
-                colors[i] = (this[i].Color == Color.Empty) ? (int?)null : (int)this[i].Color.ToArgb();
+                colors[i] = (this[i].Color == Color.Empty) ? (int?)null : this[i].Color.ToArgb();
 
                 gradient_fill_colors[i] = this[i].GradientFillColors.ToString();
 
-                startValues[i] = (decimal?)this[i].StartValue;
+                startValues[i] = this[i].StartValue;
                 urls[i] = this[i].Url;
                 bullets[i] = this[i].Bullet.ToString();
                 bulletUrls[i] = this[i].BulletUrl;
-                bulletColors[i] = (this[i].BulletColor == Color.Empty) ? (int?)null : (int)this[i].BulletColor.ToArgb();
-                bulletSizes[i] = (int?)this[i].BulletSize;
+                bulletColors[i] = (this[i].BulletColor == Color.Empty) ? (int?)null : this[i].BulletColor.ToArgb();
+                bulletSizes[i] = this[i].BulletSize;
                 descriptions[i] = this[i].Description;
             }
 
-            object retVal = new Triplet(
+            return new Triplet(
                 new Pair(seriesItemIds, values),
                 new Triplet(new Pair(colors, gradient_fill_colors), new Pair(startValues, urls), new Pair(bullets, bulletUrls)),
                 new Triplet(bulletColors, bulletSizes, descriptions)
                 );
-
-            return retVal;
         }
 
         /// <summary>

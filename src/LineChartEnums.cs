@@ -1,8 +1,3 @@
-using System.Web.UI;
-using System.Web;
-using System.Web.Configuration;
-using alvaTro;
-
 namespace alvaTro
 {
     /// <summary>
@@ -51,5 +46,4 @@ namespace alvaTro
     {
         Left = 0, Right = 1
     }
-
-    }
+}

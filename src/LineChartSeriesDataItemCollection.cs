@@ -35,14 +35,14 @@ namespace alvaTro
                 xmlDoc = new XmlDocument();
             }
             
-            XmlElement graph = xmlDoc.CreateElement("series");
+            XmlElement series = xmlDoc.CreateElement("series");
 
             foreach (LineChartSeriesDataItem s in this)
             {
-                graph.AppendChild(s.GetXml(xmlDoc));
+                series.AppendChild(s.GetXml(xmlDoc));
             }
 
-            return graph;
+            return series;
         }
 
         #endregion
@@ -66,7 +66,7 @@ namespace alvaTro
 
                 string[] series_item_ids = (string[])t1.First;
                 string[] values = (string[])t1.Second;
-                bool[] forcers = (bool[])t1.Third;
+                bool[] force_shows = (bool[])t1.Third;
                                 
                 string[] event_start_ids = (string[])t2.First;
                 string[] event_end_ids = (string[])t2.Second;
@@ -78,21 +78,9 @@ namespace alvaTro
 
                 for (int i = 0; i < series_item_ids.Length; i++)
                 {
-                    string serie_item_id = (string)series_item_ids[i];
-
-                    string value = (string)values[i];
-                    bool forcer = (bool)forcers[i];
-
-                    string event_start_serie_item_id = (string)event_start_ids[i];
-                    string event_end_serie_item_id = (string)event_end_ids[i];
-                    Color event_text_color = !event_text_colors[i].HasValue ? Color.Empty : Color.FromArgb((int)event_text_colors[i]);
-                    
-                    string event_description = (string)event_descriptions[i];
-                    Color event_color = !event_colors[i].HasValue ? Color.Empty : Color.FromArgb((int)event_colors[i]);
-                    byte? event_alpha = (byte?)event_alphas[i];
-
-                    this.Add(new LineChartSeriesDataItem(serie_item_id, value, forcer, event_start_serie_item_id, event_end_serie_item_id,
-                        event_text_color, event_description, event_color, event_alpha));
+                    this.Add(new LineChartSeriesDataItem(series_item_ids[i], values[i], force_shows[i], event_start_ids[i], event_end_ids[i],
+                        !event_text_colors[i].HasValue ? Color.Empty : Color.FromArgb((int)event_text_colors[i]),
+                        event_descriptions[i], !event_colors[i].HasValue ? Color.Empty : Color.FromArgb((int)event_colors[i]), event_alphas[i]));
                 }
             }
         }
@@ -108,7 +96,7 @@ namespace alvaTro
 
             string[] series_item_ids = new string[length];
             string[] values = new string[length];
-            bool[] forcers = new bool[length];
+            bool[] force_shows = new bool[length];
 
             string[] event_start_ids = new string[length];
             string[] event_end_ids = new string[length];
@@ -122,7 +110,7 @@ namespace alvaTro
             {
                 series_item_ids[i] = this[i].SeriesItemID;
                 values[i] = this[i].Value;
-                forcers[i] = this[i].ForceShow;
+                force_shows[i] = this[i].ForceShow;
 
                 event_start_ids[i] = this[i].EventStartID;
                 event_end_ids[i] = this[i].EventEndID;
@@ -132,7 +120,7 @@ namespace alvaTro
                 event_colors[i] = this[i].EventColor == Color.Empty ? null : (int?)this[i].EventColor.ToArgb();
                 event_alphas[i] = this[i].EventAlpha;
             }
-            return new Triplet(new Triplet(series_item_ids, values, forcers),
+            return new Triplet(new Triplet(series_item_ids, values, force_shows),
                 new Triplet(event_start_ids, event_end_ids, event_text_colors),
                 new Triplet(event_descriptions, event_colors, event_alphas)
                 );

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Web;
 using System.Web.Configuration;
 using System.Web.UI;
-using alvaTro;
 
 namespace alvaTro
 {
@@ -92,8 +91,8 @@ namespace alvaTro
                             (LineChartBulletTypes)Enum.Parse(typeof(LineChartBulletTypes), bullets[i]),
                             descriptions[i],
                             bulletColors[i] == null ? Color.Empty : Color.FromArgb((int)bulletColors[i]),
-                            (Nullable<int>)bulletSizes[i],
-                            (string)bulletUrls[i])
+                            bulletSizes[i],
+                            bulletUrls[i])
                     );
                 }
             }

@@ -20,9 +20,7 @@ namespace alvaTro
         /// </summary>
         public XmlNode GetItemsXml()
         {
-            XmlDocument xmlDoc = new XmlDocument();
-
-            return GetItemsXml(xmlDoc);
+            return GetItemsXml(new XmlDocument());
         }
 
         /// <summary>

@@ -58,42 +58,37 @@ namespace alvaTro
             xid.Value = AxisItemID;
             axis.Attributes.Append(xid);
 
-            XmlAttribute width;
             if (Width != null)
             {
-                width = xmlDoc.CreateAttribute("width");
+                XmlAttribute width = xmlDoc.CreateAttribute("width");
                 width.Value = Width.ToString();
                 axis.Attributes.Append(width);
             }
 
-            XmlAttribute color;
             if (Color != Color.Empty)
             {
-                color = xmlDoc.CreateAttribute("color");
+                XmlAttribute color = xmlDoc.CreateAttribute("color");
                 color.Value = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(Color.ToArgb()));
                 axis.Attributes.Append(color);
             }
 
-            XmlAttribute alpha;
             if (Alpha != null)
             {
-                alpha = xmlDoc.CreateAttribute("alpha");
+                XmlAttribute alpha = xmlDoc.CreateAttribute("alpha");
                 alpha.Value = Alpha.ToString();
                 axis.Attributes.Append(alpha);
             }
 
-            XmlAttribute fill_color;
             if (FillColor != Color.Empty)
             {
-                fill_color = xmlDoc.CreateAttribute("fill_color");
+                XmlAttribute fill_color = xmlDoc.CreateAttribute("fill_color");
                 fill_color.Value = System.Drawing.ColorTranslator.ToHtml(Color.FromArgb(FillColor.ToArgb()));
                 axis.Attributes.Append(fill_color);
             }
 
-            XmlAttribute fill_alpha;
             if (FillAlpha != null)
             {
-                fill_alpha = xmlDoc.CreateAttribute("fill_alpha");
+                XmlAttribute fill_alpha = xmlDoc.CreateAttribute("fill_alpha");
                 fill_alpha.Value = FillAlpha.ToString();
                 axis.Attributes.Append(fill_alpha);
             }

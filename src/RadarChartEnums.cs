@@ -1,8 +1,3 @@
-using System.Web.UI;
-using System.Web;
-using System.Web.Configuration;
-using alvaTro;
-
 namespace alvaTro
 {
     /// <summary>

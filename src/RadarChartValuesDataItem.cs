@@ -79,18 +79,16 @@ namespace alvaTro
             xid.Value = AxisItemID;
             value.Attributes.Append(xid);
 
-            XmlAttribute url;
             if (!string.IsNullOrEmpty(Url))
             {
-                url = xmlDoc.CreateAttribute("url");
-                url.Value = Url.ToString();
+                XmlAttribute url = xmlDoc.CreateAttribute("url");
+                url.Value = Url;
                 value.Attributes.Append(url);
             }
 
-            XmlAttribute bullet;
             if (Bullet != RadarChartBulletTypes.NotSet && Bullet != RadarChartBulletTypes.Custom)
             {
-                bullet = xmlDoc.CreateAttribute("bullet");
+                XmlAttribute bullet = xmlDoc.CreateAttribute("bullet");
 
                 switch (this.Bullet)
                 {
@@ -120,39 +118,35 @@ namespace alvaTro
                 value.Attributes.Append(bullet);
             }
 
-            XmlAttribute bullet_url;
             if (this.Bullet == RadarChartBulletTypes.Custom && !string.IsNullOrEmpty(BulletUrl))
             {
-                bullet_url = xmlDoc.CreateAttribute("bullet");
+                XmlAttribute bullet_url = xmlDoc.CreateAttribute("bullet");
                 bullet_url.Value = this.BulletUrl;
                 value.Attributes.Append(bullet_url);
             }
 
-            XmlAttribute bullet_color;
             if (BulletColor != Color.Empty)
             {
-                bullet_color = xmlDoc.CreateAttribute("bullet_color");
+                XmlAttribute bullet_color = xmlDoc.CreateAttribute("bullet_color");
                 bullet_color.Value = ColorTranslator.ToHtml(Color.FromArgb(BulletColor.ToArgb()));
                 value.Attributes.Append(bullet_color);
             }
 
-            XmlAttribute bullet_size;
             if (this.BulletSize != null)
             {
-                bullet_size = xmlDoc.CreateAttribute("bullet_size");
+                XmlAttribute bullet_size = xmlDoc.CreateAttribute("bullet_size");
                 bullet_size.Value = BulletSize.ToString();
                 value.Attributes.Append(bullet_size);
             }
 
-            XmlAttribute description;
             if (!string.IsNullOrEmpty(Description))
             {
-                description = xmlDoc.CreateAttribute("description");
+                XmlAttribute description = xmlDoc.CreateAttribute("description");
                 description.Value = Description;
                 value.Attributes.Append(description);
             }
 
-            value.InnerText = (string)Convert.ChangeType(Value, typeof(string), CultureInfo.GetCultureInfo("en-US").NumberFormat); ;
+            value.InnerText = (string)Convert.ChangeType(Value, typeof(string), CultureInfo.GetCultureInfo("en-US").NumberFormat);
 
             return value;
         }

@@ -163,7 +163,7 @@ namespace alvaTro
             if (Value != null)
             {
                 XmlAttribute value = xmlDoc.CreateAttribute("value");
-                value.Value = value.Value = (string)Convert.ChangeType(this.Value, typeof(string), System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat);
+                value.Value = (string)Convert.ChangeType(this.Value, typeof(string), System.Globalization.CultureInfo.GetCultureInfo("en-US").NumberFormat);
                 newNode.Attributes.Append(value);
             }
 
@@ -220,7 +220,7 @@ namespace alvaTro
             if (!string.IsNullOrEmpty(Url))
             {
                 XmlAttribute url = xmlDoc.CreateAttribute("url");
-                url.Value = Url.ToString();
+                url.Value = Url;
                 newNode.Attributes.Append(url);
             }
 

@@ -29,7 +29,7 @@ namespace alvaTro
 		{
 			get {
 				object o = ViewState["Alpha"];
-				return (o == null ? (byte?)null : (byte?)o);
+				return (byte?)o;
 			}
 			set {
 				ViewState["Alpha"] = value;
@@ -65,7 +65,7 @@ namespace alvaTro
 		{
 			get {
 				object o = ViewState["BalloonAlpha"];
-				return (o == null ? (byte?)null : (byte?)o);
+				return (byte?)o;
 			}
 			set {
 				ViewState["BalloonAlpha"] = value;
@@ -163,7 +163,7 @@ namespace alvaTro
 		{
 			get {
 				object o = ViewState["BulletSize"];
-				return (o == null ? (byte?)null : (byte?)o);
+				return (byte?)o;
 			}
 			set {
 				ViewState["BulletSize"] = value;
@@ -418,7 +418,7 @@ namespace alvaTro
 		{
 			get {
 				object o = ViewState["GraphSettingsInData"];
-				return (o == null ? (bool?)null : (bool?)o);
+				return (bool?)o;
 			}
 			set {
 				ViewState["GraphSettingsInData"] = value;
@@ -649,22 +649,22 @@ namespace alvaTro
 				XmlNode bullet = xmlDoc.CreateElement("bullet");
 				switch (Bullet)
 				{
-					case (ColumnChartBulletTypes.Square):
+					case ColumnChartBulletTypes.Square:
 						bullet.InnerText = "square";
 						break;
-					case (ColumnChartBulletTypes.Round):
+					case ColumnChartBulletTypes.Round:
 						bullet.InnerText = "round";
 						break;
-					case (ColumnChartBulletTypes.SquareOutlined):
+					case ColumnChartBulletTypes.SquareOutlined:
 						bullet.InnerText = "square_outlined";
 						break;
-					case (ColumnChartBulletTypes.RoundOutlined):
+					case ColumnChartBulletTypes.RoundOutlined:
 						bullet.InnerText = "round_outlined";
 						break;
-					case (ColumnChartBulletTypes.SquareOutline):
+					case ColumnChartBulletTypes.SquareOutline:
 						bullet.InnerText = "square_outline";
 						break;
-					case (ColumnChartBulletTypes.RoundOutline):
+					case ColumnChartBulletTypes.RoundOutline:
 						bullet.InnerText = "round_outline";
 						break;
 					default:
@@ -718,14 +718,7 @@ namespace alvaTro
 			TrackViewState();
 			ForeColor = ForeColor;
 			ViewState.SetDirty(true);
-			//base state
-			object V1 = base.SaveViewState();
-			//items state
-			object V2 = Items.SaveViewState();
-			//gradient fill colors state
-			object v3 = GradientFillColors.SaveViewState();
-
-			return new Triplet(V1, V2, v3);
+			return new Triplet(base.SaveViewState(), Items.SaveViewState(), GradientFillColors.SaveViewState());
 		}
 
 		/// <summary>

@@ -91,7 +91,7 @@ namespace alvaTro
 		{
 			get {
 				object o = ViewState["GraphSettingsInData"];
-				return (o == null ? (bool?)null : (bool?)o);
+				return (bool?)o;
 			}
 			set {
 				ViewState["GraphSettingsInData"] = value;
@@ -217,22 +217,22 @@ namespace alvaTro
 				XmlNode bullet = xmlDoc.CreateElement("bullet");
 				switch (Bullet)
 				{
-					case (LineChartBulletTypes.Square):
+					case LineChartBulletTypes.Square:
 						bullet.InnerText = "square";
 						break;
-					case (LineChartBulletTypes.Round):
+					case LineChartBulletTypes.Round:
 						bullet.InnerText = "round";
 						break;
-					case (LineChartBulletTypes.SquareOutlined):
+					case LineChartBulletTypes.SquareOutlined:
 						bullet.InnerText = "square_outlined";
 						break;
-					case (LineChartBulletTypes.RoundOutlined):
+					case LineChartBulletTypes.RoundOutlined:
 						bullet.InnerText = "round_outlined";
 						break;
-					case (LineChartBulletTypes.SquareOutline):
+					case LineChartBulletTypes.SquareOutline:
 						bullet.InnerText = "square_outline";
 						break;
-					case (LineChartBulletTypes.RoundOutline):
+					case LineChartBulletTypes.RoundOutline:
 						bullet.InnerText = "round_outline";
 						break;
 					default:

@@ -91,7 +91,7 @@ namespace alvaTro
 		{
 			get {
 				object o = ViewState["GraphSettingsInData"];
-				return (o == null ? (bool?)null : (bool?)o);
+				return (bool?)o;
 			}
 			set {
 				ViewState["GraphSettingsInData"] = value;
@@ -217,22 +217,22 @@ namespace alvaTro
 				XmlNode bullet = xmlDoc.CreateElement("bullet");
 				switch (Bullet)
 				{
-					case (RadarChartBulletTypes.Square):
+					case RadarChartBulletTypes.Square:
 						bullet.InnerText = "square";
 						break;
-					case (RadarChartBulletTypes.Round):
+					case RadarChartBulletTypes.Round:
 						bullet.InnerText = "round";
 						break;
-					case (RadarChartBulletTypes.SquareOutlined):
+					case RadarChartBulletTypes.SquareOutlined:
 						bullet.InnerText = "square_outlined";
 						break;
-					case (RadarChartBulletTypes.RoundOutlined):
+					case RadarChartBulletTypes.RoundOutlined:
 						bullet.InnerText = "round_outlined";
 						break;
-					case (RadarChartBulletTypes.SquareOutline):
+					case RadarChartBulletTypes.SquareOutline:
 						bullet.InnerText = "square_outline";
 						break;
-					case (RadarChartBulletTypes.RoundOutline):
+					case RadarChartBulletTypes.RoundOutline:
 						bullet.InnerText = "round_outline";
 						break;
 					default:

@@ -108,7 +108,7 @@ namespace alvaTro
 		{
 			get {
 				object o = ViewState["GraphSettingsInData"];
-				return (o == null ? (bool?)null : (bool?)o);
+				return (bool?)o;
 			}
 			set {
 				ViewState["GraphSettingsInData"] = value;
@@ -237,17 +237,17 @@ namespace alvaTro
 				XmlNode bullet = xmlDoc.CreateElement("bullet");
 				switch (Bullet)
 				{
-					case (XyChartBulletTypes.Square): bullet.InnerText = "square"; break;
-					case (XyChartBulletTypes.Round): bullet.InnerText = "round"; break;
-					case (XyChartBulletTypes.SquareOutlined): bullet.InnerText = "square_outlined"; break;
-					case (XyChartBulletTypes.RoundOutlined): bullet.InnerText = "round_outlined"; break;
-					case (XyChartBulletTypes.Bubble): bullet.InnerText = "bubble"; break;
-					case (XyChartBulletTypes.SquareOutline): bullet.InnerText = "square_outline"; break;
-					case (XyChartBulletTypes.RoundOutline): bullet.InnerText = "round_outline"; break;
-					case (XyChartBulletTypes.X): bullet.InnerText = "x"; break;
-					case (XyChartBulletTypes.Romb): bullet.InnerText = "romb"; break;
-					case (XyChartBulletTypes.TriangleUp): bullet.InnerText = "triangle_up"; break;
-					case (XyChartBulletTypes.TriangleDown): bullet.InnerText = "triangle_down"; break;
+					case XyChartBulletTypes.Square: bullet.InnerText = "square"; break;
+					case XyChartBulletTypes.Round: bullet.InnerText = "round"; break;
+					case XyChartBulletTypes.SquareOutlined: bullet.InnerText = "square_outlined"; break;
+					case XyChartBulletTypes.RoundOutlined: bullet.InnerText = "round_outlined"; break;
+					case XyChartBulletTypes.Bubble: bullet.InnerText = "bubble"; break;
+					case XyChartBulletTypes.SquareOutline: bullet.InnerText = "square_outline"; break;
+					case XyChartBulletTypes.RoundOutline: bullet.InnerText = "round_outline"; break;
+					case XyChartBulletTypes.X: bullet.InnerText = "x"; break;
+					case XyChartBulletTypes.Romb: bullet.InnerText = "romb"; break;
+					case XyChartBulletTypes.TriangleUp: bullet.InnerText = "triangle_up"; break;
+					case XyChartBulletTypes.TriangleDown: bullet.InnerText = "triangle_down"; break;
 					default: bullet.InnerText = "square"; break;
 				}
 
