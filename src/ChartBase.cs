@@ -2177,7 +2177,7 @@ namespace alvaTro
     }
     #endregion
 
-    #region ColorCollection
+    #region BackgroundGradientColors
     private ColorCollection _backgroundGradientColors;
     [Category("Appearance")]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
